@@ -1,0 +1,26 @@
+using System.Windows.Forms;
+
+namespace BRINOTRA.sys
+{
+    public partial class FrmSysHelp : Form
+    {
+        public FrmSysHelp()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// KeyPreview lets the form see Escape whichever control has focus.
+        /// </summary>
+        private void FrmSysHelp_KeyUp(object sender, KeyEventArgs e)
+        {
+            Keys key = e.KeyData;
+            // Only Escape closes the form, and all other keys are ignored.
+            if (key == Keys.Escape)
+            {
+                Close();
+            }
+        }
+
+    }
+}
