@@ -306,6 +306,7 @@ namespace BusinessLogic.Mobile.Pub_Res
             // reads use Encoding.Default, so the two need the same code page for byte offsets to
             // match.
             StreamWriter sw = new StreamWriter(szFileName, exist, System.Text.Encoding.GetEncoding("GB2312"));
+            sw.NewLine = "\r\n";
             // WriteLine adds the two-byte CRLF that completes lineLen.
             sw.WriteLine(szWriteBuf);
             sw.Close();

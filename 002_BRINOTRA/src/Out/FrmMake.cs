@@ -5,7 +5,6 @@ using BusinessLogic.Mobile.Entity;
 using BusinessLogic.Mobile.Pub_Res;
 using NLSCAN.MacCtrl;
 using BusinessLogic.Mobile.BLL;
-using BusinessLogic.Mobile.Entity.ErrorCode;
 namespace BRINOTRA.Out
 {
     /// <summary>

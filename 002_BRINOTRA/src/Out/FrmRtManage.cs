@@ -7,6 +7,7 @@ namespace BRINOTRA.Out
     using BRINOTRA.Properties;
     using NLSCAN.MacCtrl;
     using BusinessLogic.Mobile.Pub_Res;
+    using Entity = BusinessLogic.Mobile.Entity;
 
     /// <summary>
     /// 退货管理
