@@ -137,6 +137,8 @@ public class CryptoHelper
             if (Environment.OSVersion.Platform == PlatformID.WinCE)
 
                 ret = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\ServerIp.txt";
+            else
+                ret = BusinessLogic.Mobile.Pub_Res.TxtFile.GetDirectFileName("ServerIp.txt");
 
 
 

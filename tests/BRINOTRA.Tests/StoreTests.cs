@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using BusinessLogic.Mobile.BLL;
+using BusinessLogic.Mobile.DataAccess;
 using BusinessLogic.Mobile.Entity;
 using BusinessLogic.Mobile.Interface;
 using BusinessLogic.Mobile.PT980BLL;
@@ -16,6 +18,12 @@ namespace BRINOTRA.Tests
     /// </summary>
     public class StoreTests
     {
+        public StoreTests()
+        {
+            // The stores take their paths from the working directory when first created.
+            WorkDir.Enter();
+        }
+
         private static string Key(string value, int len)
         {
             return TxtFile.PadRightTrim(value, len);
@@ -152,6 +160,17 @@ namespace BRINOTRA.Tests
         }
 
         [Fact]
+        public void RtBll()
+        {
+            Store(new RtBll(), @"ScanFiles\rt\R-Order-M.txt",
+                new RtEntity { DsorCode = "RT001", DealCode = "D01", CustCode = "CUST0000000022", CustName = "华东贸易", Total = 5, UnRtCount = 5, PdaUser = "admin" },
+                new RtEntity { DsorCode = "RT002", DealCode = "D02", CustCode = "CUST0000000023", CustName = "EAST", Total = 1, UnRtCount = 0, PdaUser = "admin" },
+                RtEntity.dsorCodeLen, o => o.DsorCode,
+                o => string.Join("|", o.DsorCode.Trim(), o.DealCode.Trim(), o.CustCode.Trim(), o.CustName.Trim(), o.Total, o.UnRtCount, o.PdaUser.Trim()),
+                o => o.UnRtCount = 2);
+        }
+
+        [Fact]
         public void RtDtlBll()
         {
             Store(new RtDtlBll(), @"ScanFiles\rt\R-Order-D.txt",
@@ -208,6 +227,49 @@ namespace BRINOTRA.Tests
             Assert.True(new userBll().CheckUser("张三", "abc"));
             Assert.False(new userBll().CheckUser("张三", "abd"));
             WorkDir.Enter();
+        }
+
+        [Fact]
+        public void AnEmptyStoreDeletesAndFindsNothing()
+        {
+            var stores = new (IBll bll, string file)[]
+            {
+                (new ProductBll(), @"ScanFiles\product\product.txt"), (new OutBll(), @"ScanFiles\ou\O-Order-M.txt"),
+                (new OutDtlBll(), @"ScanFiles\ou\O-Order-D.txt"), (new OutCodeBll(), @"ScanFiles\ou\O-ACCode.txt"),
+                (new InBll(), @"ScanFiles\in\I-Order-M.txt"), (new InDtlBll(), @"ScanFiles\in\I-Order-D.txt"),
+                (new InCodeBll(), @"ScanFiles\in\I-ACCode.txt"), (new AtBll(), @"ScanFiles\at\T-Order-M.txt"),
+                (new AtDtlBll(), @"ScanFiles\at\T-Order-D.txt"), (new AtCodeBll(), @"ScanFiles\at\T-ACCode.txt"),
+                (new RtBll(), @"ScanFiles\rt\R-Order-M.txt"), (new RtDtlBll(), @"ScanFiles\rt\R-Order-D.txt"),
+                (new RtCodeBll(), @"ScanFiles\rt\R-ACCode.txt"), (new McBll(), @"ScanFiles\mc\M-Check.txt"),
+                (new TemCustBll(), @"ScanFiles\customer\Cust.txt"), (new userBll(), "user.txt"),
+            };
+            foreach (var store in stores)
+            {
+                WorkDir.Fresh(store.file);
+                Task<int> delete = Task.Run(() => store.bll.Delete("X   ", 4));
+                Assert.True(delete.Wait(5000), store.bll + " never returns from Delete");
+                Assert.Equal(0, delete.Result);
+                Assert.Empty(store.bll.GetListByPrimaryKey("X   ", 4));
+            }
+            WorkDir.Fresh("config.txt");
+            Assert.Empty(new RoleBll().GetListByPrimaryKey("R0001", RoleEntity.roleIDLen));
+            WorkDir.Enter();
+        }
+
+        [Fact]
+        public void ARecordIsReadByIndexWithItsOwnLayout()
+        {
+            WorkDir.Fresh(@"ScanFiles\ou\O-Order-M.txt");
+            new OutBll().Insert(new OutEntity { DsorCode = "SO001", DealCode = "D01", CustCode = "CUST0000000022", CustName = "华东", Total = 10, UnSendCount = 1.5, PdaUser = "admin" });
+            OutEntity order = (OutEntity)new OutDAL().GetRecordByIndex(0);
+            Assert.Equal("CUST0000000022|1.5|admin", string.Join("|", order.CustCode.Trim(), order.UnSendCount, order.PdaUser.Trim()));
+
+            WorkDir.Fresh(@"ScanFiles\at\T-Order-D.txt");
+            AtDtlBll details = new AtDtlBll();
+            details.Insert(new AtDtlEntity { DsorCode = "AT001", ProdCode = "P001", ProdName = "螺栓", Total = 6, UnSentCount = 6 });
+            details.Insert(new AtDtlEntity { DsorCode = "AT002", ProdCode = "P002", ProdName = "GEAR", Total = 2, UnSentCount = 1 });
+            AtDtlEntity second = (AtDtlEntity)new AtDtlDAl().GetRecordByIndex(1);
+            Assert.Equal("AT002|GEAR|2|1", string.Join("|", second.DsorCode.Trim(), second.ProdName.Trim(), second.Total, second.UnSentCount));
         }
 
         [Fact]

@@ -45,10 +45,38 @@ namespace BRINOTRA.Tests
         }
 
         [Fact]
-        public void PadRightTrimCountsAWideCharacterAsTwoBytes()
+        public void InsertingBeforeTheEndKeepsLaterAppendsAligned()
+        {
+            string fn = WorkDir.Fresh("insert.txt");
+            foreach (int n in new[] { 1, 3, 5, 7 })
+                TxtFile.WriteFileLineData(fn, Line(n));
+
+            Assert.True(TxtFile.InsertFileRecoder(fn, 12, Line(4), 0, 4));
+            Assert.Equal(60, new FileInfo(fn).Length);
+            Assert.Equal(Line(4) + "\r\n", TxtFile.GetRecordByIndex(fn, 12, 2));
+
+            TxtFile.WriteFileLineData(fn, Line(9));
+            Assert.Equal(5, TxtFile.FindSortRecoder(fn, 12, "A009", 0, 4));
+            Assert.Equal(6, TxtFile.GetFileRecoderCount(fn, 12));
+        }
+
+        [Fact]
+        public void AFileCanBeWrittenAfterItsMD5IsTaken()
+        {
+            string fn = WorkDir.Fresh("md5.txt");
+            File.WriteAllText(fn, "abc");
+
+            Assert.Equal("900150983cd24fb0d6963f7d28e17f72", TxtFile.getFileMD5(fn));
+            Assert.True(TxtFile.WriteFileLineData(fn, "d"));
+        }
+
+        [Fact]
+        public void PaddingCountsAWideCharacterAsTwoBytes()
         {
             Assert.Equal("AB中  ", TxtFile.PadRightTrim("AB中", 6));
             Assert.Equal(6, TxtFile.GetStringLength(TxtFile.PadRightTrim("AB中", 6)));
+            Assert.Equal("    AB", TxtFile.PadLeftTrim("AB", 6));
+            Assert.Equal("  AB中", TxtFile.PadLeftTrim("AB中", 6));
             Assert.Equal("中", TxtFile.Substring("AB中  ", 2, 2));
         }
     }
@@ -72,6 +100,25 @@ namespace BRINOTRA.Tests
             Assert.Equal("3", ZT_INI.GetINI("NEW", "pqty", "", ini));
             Assert.Equal("", ZT_INI.GetINI("SET", "missing", "", ini));
             Assert.Equal("; comment", File.ReadAllLines(ini)[0]);
+        }
+    }
+
+    public class HelperTests
+    {
+        [Fact]
+        public void FindStringMatchesTheWholeString()
+        {
+            Assert.True(MyRegularExpress.FindString("[0-9]+", "123"));
+            Assert.False(MyRegularExpress.FindString("[0-9]+", "abc"));
+            Assert.False(MyRegularExpress.FindString("[0-9]+", "12a"));
+        }
+
+        [Fact]
+        public void TheServiceAddressIsReadFromBesideTheProgram()
+        {
+            File.WriteAllText(WorkDir.Fresh("ServerIp.txt"), "http://localhost/scan");
+
+            Assert.Equal("http://localhost/scan", CryptoHelper.GetWebServiceUrl(null));
         }
     }
 }

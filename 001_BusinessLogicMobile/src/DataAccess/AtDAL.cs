@@ -132,8 +132,8 @@ namespace BusinessLogic.Mobile.DataAccess
             try
             {
                 // Searches again after each delete because the following lines move up and the old
-                // index no longer points to the same record. The loop stops only when
-                // FindSortRecoder returns -2.
+                // index no longer points to the same record. The loop stops when FindSortRecoder
+                // returns -2, or -1 when the file is missing.
                 while (nIndex != -2)
                 {
                     nIndex = Pub_Res.TxtFile.FindSortRecoder(filePath, AtEntity .lineLen, primaryKey, 0, keyLen);
@@ -143,6 +143,10 @@ namespace BusinessLogic.Mobile.DataAccess
                         // deletes that reported failure.
                         bRetures = Pub_Res.TxtFile.DeleteFileRecoder(filePath, nIndex, AtEntity .lineLen);
                         iRetures++;
+                    }
+                    else if (nIndex == -1)
+                    {
+                        break;
                     }
                 }
 

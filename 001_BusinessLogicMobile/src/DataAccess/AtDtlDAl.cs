@@ -131,8 +131,9 @@ namespace BusinessLogic.Mobile.DataAccess
         {
             int counts = 0;
             bool results = false;
-            // The loop keeps searching and deleting until the search returns -2. Each pass starts
-            // again from the top because deleting shifts the later records.
+            // The loop keeps searching and deleting until the search returns -2 (or -1 for a
+            // missing file). Each pass starts again from the top because deleting shifts the
+            // later records.
             int index = -1;
 
             try
@@ -147,6 +148,10 @@ namespace BusinessLogic.Mobile.DataAccess
                         // The count goes up whether or not the delete reports success.
                         results = Pub_Res.TxtFile.DeleteFileRecoder(filePath, index, AtDtlEntity.lineLen);
                         counts = counts + 1;
+                    }
+                    else if (index == -1)
+                    {
+                        break;
                     }
                 }
             }
@@ -271,9 +276,8 @@ namespace BusinessLogic.Mobile.DataAccess
             AtDtlEntity entity = new AtDtlEntity();
             try
             {
-                // The record length used here is AtEntity.lineLen, while Read uses
-                // AtDtlEntity.lineLen. The row offset depends on which one is used.
-                sRecoder = Pub_Res.TxtFile.GetRecordByIndex(filePath, AtEntity.lineLen, index);
+                // The record length is AtDtlEntity.lineLen, as in Read.
+                sRecoder = Pub_Res.TxtFile.GetRecordByIndex(filePath, AtDtlEntity.lineLen, index);
 
                 if (sRecoder != string.Empty)
                 {

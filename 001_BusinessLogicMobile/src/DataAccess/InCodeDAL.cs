@@ -118,8 +118,8 @@ namespace BusinessLogic.Mobile.DataAccess
             int index = -1;
             try
             {
-                // The loop stops only when the search returns -2. Each match it finds is deleted
-                // and the search then starts again on the shortened file.
+                // The loop stops when the search returns -2, or -1 for a missing file. Each match
+                // it finds is deleted and the search then starts again on the shortened file.
                 while (index != -2)
                 {
                     // primaryKey is compared at offset 0 for keyLen characters, so it must already
@@ -130,6 +130,10 @@ namespace BusinessLogic.Mobile.DataAccess
                         ret = TxtFile.DeleteFileRecoder(filePath, index, InCodeEntity.LineLen);
                         // Each deletion is counted whatever DeleteFileRecoder returns.
                         deleteNum++;
+                    }
+                    else if (index == -1)
+                    {
+                        break;
                     }
                 }
             }
@@ -236,7 +240,7 @@ namespace BusinessLogic.Mobile.DataAccess
             InCodeEntity entity = new InCodeEntity();
             try
             {
-                szTempString = TxtFile.GetRecordByIndex(filePath, AtEntity.lineLen, index);
+                szTempString = TxtFile.GetRecordByIndex(filePath, InCodeEntity.LineLen, index);
                 if (szTempString != string.Empty)
                 {
                     byte[] byTemp = Encoding.Default.GetBytes(szTempString);

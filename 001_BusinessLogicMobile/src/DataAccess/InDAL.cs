@@ -130,8 +130,7 @@ namespace BusinessLogic.Mobile.DataAccess
             int ptrNext = -1;
             try
             {
-                // Only -2 from the finder ends the loop; any other negative value causes another
-                // search.
+                // -2 from the finder ends the loop, and so does -1 for a missing file.
                 while (ptrNext != -2)
                 {
                     ptrNext = TxtFile.FindSortRecoder(filePath, InEntity.lineLen, primaryKey, 0, keyLen);
@@ -139,6 +138,10 @@ namespace BusinessLogic.Mobile.DataAccess
                     {
                         status = TxtFile.DeleteFileRecoder(filePath, ptrNext, InEntity.lineLen);
                         itemCount++;
+                    }
+                    else if (ptrNext == -1)
+                    {
+                        break;
                     }
                 }
             }

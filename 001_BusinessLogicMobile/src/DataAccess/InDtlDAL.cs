@@ -171,8 +171,8 @@ namespace BusinessLogic.Mobile.DataAccess
                 try
                 {
                     // Each pass finds and removes one matching line and then searches again,
-                    // because deleting shifts the later lines; the loop ends only when the search
-                    // returns -2.
+                    // because deleting shifts the later lines; the loop ends when the search
+                    // returns -2, or -1 for a missing file.
                     while (primaryKeyIndex != -2)
                     {
                         // The key is compared from the start of the line over keyLen characters,
@@ -185,6 +185,10 @@ namespace BusinessLogic.Mobile.DataAccess
                             // The count is raised whether or not the delete reported success, so
                             // it counts matches found rather than lines removed.
                             deleteNum++;
+                        }
+                        else if (primaryKeyIndex == -1)
+                        {
+                            break;
                         }
                     }
                 }

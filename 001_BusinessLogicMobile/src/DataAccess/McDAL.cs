@@ -110,8 +110,8 @@ namespace BusinessLogic.Mobile.DataAccess
         /// <summary>
         /// Deletes every record whose first keyLen characters match primaryKey and returns how many
         /// were removed. The search restarts from the top after each removal, because the later
-        /// line numbers move up. The loop ends only when FindSortRecoder returns -2. A return of -1
-        /// just repeats the search, so a key that gives -1 forever never ends the loop.
+        /// line numbers move up. The loop ends when FindSortRecoder returns -2, or -1 when the
+        /// file is missing.
         /// </summary>
         public int Delete(string primaryKey, int keyLen)
         {
@@ -127,6 +127,10 @@ namespace BusinessLogic.Mobile.DataAccess
                     {
                         bResult = Pub_Res.TxtFile.DeleteFileRecoder(filePath, lineno, McEntity.LineLen);
                         result++;
+                    }
+                    else if (lineno == -1)
+                    {
+                        break;
                     }
                 }
             }

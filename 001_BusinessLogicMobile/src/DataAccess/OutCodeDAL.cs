@@ -157,9 +157,13 @@ namespace BusinessLogic.Mobile.DataAccess
                     // The key is compared from column 0 over keyLen characters, so it must be
                     // padded to the field widths it spans.
                     iFindReturn = TxtFile.FindSortRecoder(filePath, OutCodeEntity.LineLen, primaryKey,0,keyLen);
-                    // Negative results other than -2 delete nothing and only repeat the search.
+                    // Negative results delete nothing; -1 (missing file) and -2 end the loop.
                     if (iFindReturn < 0)
                     {
+                        if (iFindReturn == -1)
+                        {
+                            break;
+                        }
                     }
                     else
                     {

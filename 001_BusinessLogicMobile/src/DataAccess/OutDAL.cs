@@ -154,9 +154,9 @@ namespace BusinessLogic.Mobile.DataAccess
 
             try
             {
-                // The loop ends only when the lookup returns -2. Each pass searches again from the
-                // file as it is after the last deletion, so repeated keys are all removed one by
-                // one.
+                // The loop ends when the lookup returns -2, or -1 for a missing file. Each pass
+                // searches again from the file as it is after the last deletion, so repeated keys
+                // are all removed one by one.
                 while (index != -2)
                 {
                     // The key is compared from byte 0 of each line for keyLen bytes. It should
@@ -168,6 +168,10 @@ namespace BusinessLogic.Mobile.DataAccess
                         // The count goes up even if DeleteFileRecoder reports failure, so the
                         // returned count is the number of matches found.
                         count++;
+                    }
+                    else if (index == -1)
+                    {
+                        break;
                     }
                 }
             }
@@ -321,6 +325,7 @@ namespace BusinessLogic.Mobile.DataAccess
                     byte[] bCustName = new byte[OutEntity.custNameLen];
                     byte[] bTotal = new byte[OutEntity.totalLen];
                     byte[] bPdaUser = new byte[OutEntity.pdaUserLen];
+                    byte[] bUnSend = new byte[OutEntity.unSendLen];
                     int iIndex = 0;
                     int iNum1 = OutEntity.dsorCodeLen;
                     int iNum2 = iNum1 + OutEntity.dealCodeLen;
@@ -335,11 +340,13 @@ namespace BusinessLogic.Mobile.DataAccess
                     Array.Copy(outRecord, iNum3, bCustName, 0, OutEntity.custNameLen);
                     Array.Copy(outRecord, iNum4, bTotal, 0, OutEntity.totalLen);
                     Array.Copy(outRecord, iNum5, bPdaUser, 0, OutEntity.pdaUserLen);
+                    Array.Copy(outRecord, iNum4 + OutEntity.totalLen, bUnSend, 0, OutEntity.unSendLen);
                     outEntity.DsorCode = System.Text.Encoding.Default.GetString(bDsorCode, 0, OutEntity.dsorCodeLen);
                     outEntity.DealCode = System.Text.Encoding.Default.GetString(bDealCode, 0, OutEntity.dealCodeLen);
-                    outEntity.CustCode = System.Text.Encoding.Default.GetString(bCustCode, 0, OutEntity.dealCodeLen);
+                    outEntity.CustCode = System.Text.Encoding.Default.GetString(bCustCode, 0, OutEntity.custCodeLen);
                     outEntity.CustName = System.Text.Encoding.Default.GetString(bCustName, 0, OutEntity.custNameLen);
                     outEntity.Total = Convert.ToDouble(System.Text.Encoding.Default.GetString(bTotal, 0, OutEntity.totalLen));
+                    outEntity.UnSendCount = Convert.ToDouble(System.Text.Encoding.Default.GetString(bUnSend, 0, OutEntity.unSendLen));
                     outEntity.PdaUser = System.Text.Encoding.Default.GetString(bPdaUser, 0, OutEntity.pdaUserLen);
                 }
                 else

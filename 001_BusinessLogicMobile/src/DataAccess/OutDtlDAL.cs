@@ -143,8 +143,8 @@ namespace BusinessLogic.Mobile.DataAccess
             try
             {
                 // The search restarts from the top after each delete because removing a record
-                // shifts the positions of the ones after it; the loop ends only when the finder
-                // returns -2, and a negative value other than -2 makes it search again.
+                // shifts the positions of the ones after it; the loop ends when the finder
+                // returns -2, or -1 for a missing file.
                 while (ptrNext != -2)
                 {
                     ptrNext = TxtFile.FindSortRecoder(filePath, OutDtlEntity.LineLen, primaryKey, 0, keyLen);
@@ -154,6 +154,10 @@ namespace BusinessLogic.Mobile.DataAccess
                         // a delete reports failure.
                         status = TxtFile.DeleteFileRecoder(filePath, ptrNext, OutDtlEntity.LineLen);
                         itemCount++;
+                    }
+                    else if (ptrNext == -1)
+                    {
+                        break;
                     }
                 }
             }

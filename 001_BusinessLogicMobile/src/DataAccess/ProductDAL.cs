@@ -142,6 +142,10 @@ namespace BusinessLogic.Mobile.DataAccess
                         // is not checked.
                         ret++;
                     }
+                    else if (index == -1)
+                    {
+                        break;
+                    }
                 }
             }
             catch (Exception ex)

@@ -146,9 +146,9 @@ namespace BusinessLogic.Mobile.DataAccess
 
             try
             {
-                // The loop stops only when the search returns -2, and it searches again from the
-                // top after each removal, because deleting a line shifts the index of every line
-                // after it.
+                // The loop stops when the search returns -2 (or -1 for a missing file), and it
+                // searches again from the top after each removal, because deleting a line shifts
+                // the index of every line after it.
                 while (haveIndex != -2)
                 {
                     haveIndex = TxtFile.FindSortRecoder(filePath, RtCodeEntity.LineLen, primaryKey, 0, keyLen);
@@ -156,6 +156,10 @@ namespace BusinessLogic.Mobile.DataAccess
                     {
                         success = TxtFile.DeleteFileRecoder(filePath, haveIndex, RtCodeEntity.LineLen);
                         count++;
+                    }
+                    else if (haveIndex == -1)
+                    {
+                        break;
                     }
                 }
             }

@@ -140,6 +140,10 @@ namespace BusinessLogic.Mobile.DataAccess
                         result = TxtFile.DeleteFileRecoder(RtDAL.filePath, index, RtEntity.LineLen);
                         code++;
                     }
+                    else if (index == -1)
+                    {
+                        break;
+                    }
                 }
 
             }
@@ -192,8 +196,7 @@ namespace BusinessLogic.Mobile.DataAccess
         }
 
         /// <summary>
-        /// Despite the name, this reads code lines sharing the given key and builds RtCodeEntity
-        /// objects rather than RtEntity headers.
+        /// Reads the header lines sharing the given key and cuts each with the same layout as Read.
         /// </summary>
         public List<IEntity> GetListByPrimaryKey(string primaryKey, int keyLen)
         {
@@ -202,30 +205,38 @@ namespace BusinessLogic.Mobile.DataAccess
 
             foreach (string line in list)
             {
-                RtCodeEntity rtCode = new RtCodeEntity();
+                RtEntity rt = new RtEntity();
                 byte[] byteLine = Encoding.Default.GetBytes(line);
-                byte[] _DsorCode = new byte[RtCodeEntity.DsorCodeLen];
-                byte[] _ProdCode = new byte[RtCodeEntity.ProdCodeLen];
-                byte[] _Ccode = new byte[RtCodeEntity.CcodeLen];
-                byte[] _ScanTime = new byte[RtCodeEntity.DateLen];
+                byte[] _dsorCode = new byte[RtEntity.dsorCodeLen];
+                byte[] _dealCode = new byte[RtEntity.dealCodeLen];
+                byte[] _custCode = new byte[RtEntity.custCodeLen];
+                byte[] _custName = new byte[RtEntity.custNameLen];
+                byte[] _total = new byte[RtEntity.totalLen];
+                byte[] _unRtCount = new byte[RtEntity.unRtLen];
+                byte[] _pdaUser = new byte[RtEntity.pdaUserLen];
 
                 int iDsorCodeStart = 0;
-                int iProdCodeStart = RtCodeEntity.DsorCodeLen;
-                // This start is the ProdCode start plus DsorCodeLen, so the layout assumes the
-                // product code field sits at that offset.
-                int iCcodeStart = iProdCodeStart + RtCodeEntity.DsorCodeLen;
-                int iScanTimeStart = iCcodeStart + RtCodeEntity.CcodeLen;
-
-                Array.Copy(byteLine, iDsorCodeStart, _DsorCode, 0, RtCodeEntity.DsorCodeLen);
-                Array.Copy(byteLine, iProdCodeStart, _ProdCode, 0, RtCodeEntity.ProdCodeLen);
-                Array.Copy(byteLine, iCcodeStart, _Ccode, 0, RtCodeEntity.CcodeLen);
-                Array.Copy(byteLine, iScanTimeStart, _ScanTime, 0, RtCodeEntity.DateLen);
-
-                rtCode.DsorCode = Encoding.Default.GetString(_DsorCode, 0, RtCodeEntity.DsorCodeLen);
-                rtCode.ProdCode = Encoding.Default.GetString(_ProdCode, 0, RtCodeEntity.ProdCodeLen);
-                rtCode.Ccode = Encoding.Default.GetString(_Ccode, 0, RtCodeEntity.CcodeLen);
-                rtCode.ScanTime = Encoding.Default.GetString(_ScanTime, 0, RtCodeEntity.DateLen);
-                enList.Add(rtCode);
+                int iDealCodeStart = RtEntity.dsorCodeLen;
+                int iCustCodeStart = iDealCodeStart + RtEntity.dealCodeLen;
+                int iCustNameStart = iCustCodeStart + RtEntity.custCodeLen;
+                int iTotalStart = iCustNameStart + RtEntity.custNameLen;
+                int iUnRtCountStart = iTotalStart + RtEntity.totalLen;
+                int iPdaUserStart = iUnRtCountStart + RtEntity.unRtLen;
+                Array.Copy(byteLine, iDsorCodeStart, _dsorCode, 0, RtEntity.dsorCodeLen);
+                Array.Copy(byteLine, iDealCodeStart, _dealCode, 0, RtEntity.dealCodeLen);
+                Array.Copy(byteLine, iCustCodeStart, _custCode, 0, RtEntity.custCodeLen);
+                Array.Copy(byteLine, iCustNameStart, _custName, 0, RtEntity.custNameLen);
+                Array.Copy(byteLine, iTotalStart, _total, 0, RtEntity.totalLen);
+                Array.Copy(byteLine, iUnRtCountStart, _unRtCount, 0, RtEntity.unRtLen);
+                Array.Copy(byteLine, iPdaUserStart, _pdaUser, 0, RtEntity.pdaUserLen);
+                rt.DsorCode = Encoding.Default.GetString(_dsorCode, 0, RtEntity.dsorCodeLen);
+                rt.DealCode = Encoding.Default.GetString(_dealCode, 0, RtEntity.dealCodeLen);
+                rt.CustCode = Encoding.Default.GetString(_custCode, 0, RtEntity.custCodeLen);
+                rt.CustName = Encoding.Default.GetString(_custName, 0, RtEntity.custNameLen);
+                rt.Total = Convert.ToDouble(Encoding.Default.GetString(_total, 0, RtEntity.totalLen));
+                rt.UnRtCount = Convert.ToDouble(Encoding.Default.GetString(_unRtCount, 0, RtEntity.unRtLen));
+                rt.PdaUser = Encoding.Default.GetString(_pdaUser, 0, RtEntity.pdaUserLen);
+                enList.Add(rt);
             }
             return enList;
         }
@@ -268,7 +279,7 @@ namespace BusinessLogic.Mobile.DataAccess
                     Array.Copy(byteLine, iPdaUserStart, _pdaUser, 0, RtEntity.pdaUserLen);
                     rt.DsorCode = Encoding.Default.GetString(_dsorCode, 0, RtEntity.dsorCodeLen);
                     rt.DealCode = Encoding.Default.GetString(_dealCode, 0, RtEntity.dealCodeLen);
-                    rt.CustCode = Encoding.Default.GetString(_custCode, 0, RtEntity.dealCodeLen);
+                    rt.CustCode = Encoding.Default.GetString(_custCode, 0, RtEntity.custCodeLen);
                     rt.CustName = Encoding.Default.GetString(_custName, 0, RtEntity.custNameLen);
                     rt.Total = Convert.ToDouble(Encoding.Default.GetString(_total, 0, RtEntity.totalLen));
                     rt.UnRtCount = Convert.ToDouble(Encoding.Default.GetString(_unRtCount, 0, RtEntity.unRtLen));

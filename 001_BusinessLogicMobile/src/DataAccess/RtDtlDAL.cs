@@ -119,6 +119,10 @@ namespace BusinessLogic.Mobile.DataAccess
                         ret = TxtFile.DeleteFileRecoder(filePath, index, RtDtlEntity.LineLen);
                         lines++;
                     }
+                    else if (index == -1)
+                    {
+                        break;
+                    }
                 }
             }
             catch (Exception ex)

@@ -113,7 +113,8 @@ namespace BusinessLogic.Mobile.DataAccess
 
         /// <summary>
         /// Removes every record whose first keyLen bytes match, searching again from the top after
-        /// each removal because later indexes shift; the loop ends when the search returns -2.
+        /// each removal because later indexes shift; the loop ends when the search returns -2, or
+        /// -1 when the file is missing.
         /// </summary>
         public int Delete(string primaryKey, int keyLen)
         {
@@ -130,6 +131,10 @@ namespace BusinessLogic.Mobile.DataAccess
                     {
                         success = TxtFile.DeleteFileRecoder(filePath, haveIndex, TemCustEntity.LineLen);
                         count++;
+                    }
+                    else if (haveIndex == -1)
+                    {
+                        break;
                     }
                 }
             }

@@ -156,6 +156,10 @@ namespace BusinessLogic.Mobile.DataAccess
                         result = TxtFile.DeleteFileRecoder(filePath, Index, userEntity.nLen);
                         count++;
                     }
+                    else if (Index == -1)
+                    {
+                        break;
+                    }
                 }
             }
             catch (Exception e)

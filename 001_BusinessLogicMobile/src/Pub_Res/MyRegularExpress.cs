@@ -9,7 +9,7 @@ namespace BusinessLogic.Mobile.Pub_Res
             Regex rx = new Regex("^" + pattern + "$");
             if (rx.Matches(findString).Count == 0)
             {
-                return true;
+                return false;
             }
             return true;
         }

@@ -214,7 +214,7 @@ namespace BusinessLogic.Mobile.Pub_Res
             List<string> result = new List<string>();
             if (!File.Exists(szFileName))
             {
-                return null;
+                return result;
             }
             FileStream fs = new FileStream(szFileName, FileMode.Open);
             StreamReader r = new StreamReader(fs, Encoding.Default);
@@ -403,9 +403,9 @@ namespace BusinessLogic.Mobile.Pub_Res
                 {
                     string strReadStr = "";
                     // Saves the tail from the insert point onward, cuts the file there, appends
-                    // the new line, then appends the saved tail. The tail already ends in CRLF, so
-                    // WriteLine adds two extra bytes after it.
-                    strReadStr = ReadFileString(szFileName, (int)insertFileRecoder * nLineLen, (int)(maxFileRecoder - insertFileRecoder) * nLineLen);
+                    // the new line, then appends the saved tail. The tail is read without its
+                    // final CRLF, because WriteFileLineData adds it back.
+                    strReadStr = ReadFileString(szFileName, (int)insertFileRecoder * nLineLen, (int)(maxFileRecoder - insertFileRecoder) * nLineLen - 2);
                     SetFileLength(szFileName, insertFileRecoder * nLineLen);
                     WriteFileLineData(szFileName, szWriteStr);
                     return WriteFileLineData(szFileName, strReadStr);
@@ -489,6 +489,7 @@ namespace BusinessLogic.Mobile.Pub_Res
             FileStream get_file = new FileStream(szFileName, FileMode.Open, FileAccess.Read);
             MD5CryptoServiceProvider get_md5 = new MD5CryptoServiceProvider();
             byte[] hash_byte = get_md5.ComputeHash(get_file);
+            get_file.Close();
             int ilmd, ihigh;
             foreach (byte b in hash_byte)
             {
@@ -579,9 +580,9 @@ namespace BusinessLogic.Mobile.Pub_Res
         /// <returns></returns>
         public static string PadLeftTrim(string szString, int nLength)
         {
-            // Uses the full byte length here, so the result width differs from PadRightTrim for
-            // the same input.
-            int nStrLen = GetStringLength(szString);
+            // Pads to nLength minus the number of wide chars, as PadRightTrim does, so the result
+            // is nLength bytes.
+            int nStrLen = GetStringLen(szString);
             string szRet = "";
             if (nLength - nStrLen > 0)
                 szRet = szString.PadLeft(nLength - nStrLen, ' ');
