@@ -230,7 +230,7 @@ namespace BRINOTRA.Tests
         }
 
         [Fact]
-        public void AnEmptyStoreDeletesAndFindsNothing()
+        public async Task AnEmptyStoreDeletesAndFindsNothing()
         {
             var stores = new (IBll bll, string file)[]
             {
@@ -247,8 +247,8 @@ namespace BRINOTRA.Tests
             {
                 WorkDir.Fresh(store.file);
                 Task<int> delete = Task.Run(() => store.bll.Delete("X   ", 4));
-                Assert.True(delete.Wait(5000), store.bll + " never returns from Delete");
-                Assert.Equal(0, delete.Result);
+                Assert.Same(delete, await Task.WhenAny(delete, Task.Delay(5000)));
+                Assert.Equal(0, await delete);
                 Assert.Empty(store.bll.GetListByPrimaryKey("X   ", 4));
             }
             WorkDir.Fresh("config.txt");

@@ -240,6 +240,7 @@ namespace BRINOTRA.Out
             this.Name = "FrmPack";
             this.Text = "包装管理";
             this.Load += new System.EventHandler(this.FrmOutManage_Load);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.FrmPack_Closing);
             this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.FrmOutManage_KeyUp);
             this.ResumeLayout(false);
         }
