@@ -35,6 +35,9 @@ namespace BRINOTRA
                     Close();
                     break;
                 case Keys.Enter:
+                    // Enter does nothing until both the user and the password are filled in, so the
+                    // Enter that closes the error message does not try again.
+                    if (txtUid.Text.Length == 0 || txtPwd.Text.Length == 0) return;
                     Logon();
                     break;
             }
@@ -49,6 +52,7 @@ namespace BRINOTRA
             {
                 Win32.sndPlaySound(Resources.error, 5);
                 MessageBox.Show("用户名或密码错误!", "系统提示");
+                txtPwd.Text = "";
                 txtPwd.Focus();
                 return;
             }

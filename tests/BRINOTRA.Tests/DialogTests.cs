@@ -24,13 +24,16 @@ namespace BRINOTRA.Tests
                 Assert.Contains("原密码错误!", Assert.Single(Ui.Answering(form, Keys.Enter)));
                 Assert.Equal(users, File.ReadAllBytes("user.txt"));
 
+                Ui.Press(form, Keys.Enter);
                 Ui.Type(form, "txtOldPwd", "1234");
                 Ui.Type(form, "txtConfirmPwd", "5679");
                 Assert.Contains("两次输入的密码不一致!", Assert.Single(Ui.Answering(form, Keys.Enter)));
                 Assert.Equal(users, File.ReadAllBytes("user.txt"));
+                Ui.Press(form, Keys.Enter);
 
                 Ui.Type(form, "txtConfirmPwd", "5678");
                 Assert.Contains("密码修改成功!", Assert.Single(Ui.Answering(form, Keys.Enter)));
+                Ui.Press(form, Keys.Enter);
             }
             Assert.False(new userBll().CheckUser("admin", "1234"));
             Assert.True(new userBll().CheckUser("admin", "5678"));

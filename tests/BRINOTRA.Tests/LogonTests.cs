@@ -19,6 +19,8 @@ namespace BRINOTRA.Tests
                 string refused = Assert.Single(Ui.Answering(logon, Keys.Enter));
                 Assert.Contains("用户名或密码错误!", refused);
                 Assert.Equal("", userEntity.XTST_NO);
+                Assert.Equal("", Ui.Text(logon, "txtPwd"));
+                Ui.Press(logon, Keys.Enter);
 
                 Ui.Type(logon, "txtPwd", "1234");
                 string menu = Assert.Single(Ui.Answering(logon, Keys.Enter));

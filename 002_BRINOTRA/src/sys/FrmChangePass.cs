@@ -36,6 +36,9 @@ namespace BRINOTRA.sys
                     Close();
                     break;
                 case Keys.Enter:
+                    // Enter does nothing while the old or the confirmed password is empty, so the
+                    // Enter that closes a message does not save again.
+                    if (txtOldPwd.Text.Length == 0 || txtConfirmPwd.Text.Length == 0) return;
                     Save();
                     break;
             }
@@ -48,6 +51,7 @@ namespace BRINOTRA.sys
             {
                 Win32.sndPlaySound(Resources.error, 5);
                 MessageBox.Show("原密码错误!", "系统提示");
+                txtOldPwd.Text = "";
                 txtOldPwd.Focus();
                 return;
             }
@@ -55,6 +59,7 @@ namespace BRINOTRA.sys
             {
                 Win32.sndPlaySound(Resources.error, 5);
                 MessageBox.Show("两次输入的密码不一致!", "系统提示");
+                txtConfirmPwd.Text = "";
                 txtConfirmPwd.Focus();
                 return;
             }
@@ -67,7 +72,10 @@ namespace BRINOTRA.sys
                     if (bll.Update(user))
                     {
                         MessageBox.Show("密码修改成功!", "系统提示");
-                        Close();
+                        txtOldPwd.Text = "";
+                        txtNewPwd.Text = "";
+                        txtConfirmPwd.Text = "";
+                        txtOldPwd.Focus();
                     }
                     return;
                 }
