@@ -29,8 +29,8 @@ namespace BusinessLogic.Mobile.Pub_Res
             List<string> lines = new List<string>();
             if (File.Exists(iniFile))
                 lines.AddRange(File.ReadAllLines(iniFile, Encoding.Default));
-            int start = FindSection(lines.ToArray(), section);
-            int index = FindKey(lines.ToArray(), start, key);
+            int start = FindSection(lines, section);
+            int index = FindKey(lines, start, key);
             if (index >= 0)
                 lines[index] = key + "=" + value;
             else if (start < 0)
@@ -50,9 +50,9 @@ namespace BusinessLogic.Mobile.Pub_Res
         }
 
         //节所在行，没有时为-1
-        private static int FindSection(string[] lines, string section)
+        private static int FindSection(IList<string> lines, string section)
         {
-            for (int i = 0; i < lines.Length; i++)
+            for (int i = 0; i < lines.Count; i++)
             {
                 if (lines[i].Trim() == "[" + section + "]")
                     return i;
@@ -61,11 +61,11 @@ namespace BusinessLogic.Mobile.Pub_Res
         }
 
         //节内键所在行，没有时为-1
-        private static int FindKey(string[] lines, int start, string key)
+        private static int FindKey(IList<string> lines, int start, string key)
         {
             if (start < 0)
                 return -1;
-            for (int i = start + 1; i < lines.Length && !lines[i].Trim().StartsWith("["); i++)
+            for (int i = start + 1; i < lines.Count && !lines[i].Trim().StartsWith("["); i++)
             {
                 int eq = lines[i].IndexOf('=');
                 if (eq > 0 && lines[i].Substring(0, eq).Trim() == key)
