@@ -65,6 +65,7 @@ namespace BRINOTRA
             {
                 resultForm.Owner = this;
                 resultForm.ShowDialog();
+                resultForm.Dispose();
             }
         }
 
