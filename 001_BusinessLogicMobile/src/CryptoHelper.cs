@@ -7,8 +7,7 @@ using System.Security.Cryptography;
 public class CryptoHelper
 {
     private const int BufferSize = 1024;
-    private ICryptoTransform encryptor;
-    private ICryptoTransform decryptor;
+    private SymmetricAlgorithm symm;
 
     // 算法名称，可取“DES,DESCryptoServiceProvider,
     // RC2,RC2CryptoServiceProvider，TripleDES,TripleDESCryptoServiceProvider,
@@ -23,12 +22,10 @@ public class CryptoHelper
     /// </summary>
     public CryptoHelper()
     {
-        SymmetricAlgorithm symm = SymmetricAlgorithm.Create(algorithmName);
+        symm = SymmetricAlgorithm.Create(algorithmName);
         symm.Key = Encoding.UTF8.GetBytes(key);
         symm.IV = new byte[8]{0x12, 0x34, 0x56, 0x78, 
                               0x90, 0xab, 0xcd, 0xef};
-        encryptor = symm.CreateEncryptor();
-        decryptor = symm.CreateDecryptor();
     }
 
     /// <summary>
@@ -44,7 +41,7 @@ public class CryptoHelper
         MemoryStream memStream = new MemoryStream();
 
         CryptoStream encStream
-            = new CryptoStream(memStream, encryptor, CryptoStreamMode.Write);
+            = new CryptoStream(memStream, symm.CreateEncryptor(), CryptoStreamMode.Write);
 
         // 读取加密流中数据并缓存
         int count = 0;
@@ -82,7 +79,7 @@ public class CryptoHelper
 
         // 解密流
         CryptoStream decStream
-            = new CryptoStream(cipherStream, decryptor, CryptoStreamMode.Read);
+            = new CryptoStream(cipherStream, symm.CreateDecryptor(), CryptoStreamMode.Read);
 
         // 从解密流中读取解密后的数据缓存中再读取，然后转换为UTF-8字符
         int count = 0;

@@ -294,7 +294,9 @@ namespace BRINOTRA.Tests
             Assert.Equal(2, store.Read().Count);
             Assert.Equal("GEAR", store.GetRecordByIndex(1).Pro_name.Trim());
 
-            Assert.True(store.Update(Detail("ID1", "螺栓", "8")));
+            In_detailEntity read = store.GetRecordById("ID1");
+            read.In_amount = "8";
+            Assert.True(store.Update(read));
             Assert.Equal("8", store.GetRecordById("ID1").In_amount.Trim());
 
             Assert.True(store.Delete("ID1"));

@@ -120,5 +120,16 @@ namespace BRINOTRA.Tests
 
             Assert.Equal("http://localhost/scan", CryptoHelper.GetWebServiceUrl(null));
         }
+
+        [Fact]
+        public void OneCryptoHelperEncryptsAndDecryptsMoreThanOnce()
+        {
+            CryptoHelper helper = new CryptoHelper();
+            string first = helper.Encrypt("中文ABC123测试");
+
+            Assert.Equal(first, helper.Encrypt("中文ABC123测试"));
+            Assert.Equal("中文ABC123测试", helper.Decrypt(first));
+            Assert.Equal("中文ABC123测试", helper.Decrypt(first));
+        }
     }
 }

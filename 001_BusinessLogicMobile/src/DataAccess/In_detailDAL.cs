@@ -228,7 +228,7 @@ namespace BusinessLogic.Mobile.DataAccess
                 szTempString = TxtFile.GetRecordByIndex(filePath, In_detailEntity.nLen, index);
                 if (szTempString != string.Empty)
                 {
-                    string[] stringStruct = szTempString.Split(',');
+                    string[] stringStruct = szTempString.TrimEnd('\r', '\n').Split(',');
                     // A line that does not split into exactly 11 parts gives null. A comma inside
                     // a field value would change the split and land here.
                     if (stringStruct.Length != 11)
@@ -284,7 +284,7 @@ namespace BusinessLogic.Mobile.DataAccess
                 // If the id is not found, szTempString stays empty and the method returns null.
                 if (szTempString != string.Empty)
                 {
-                    string[] stringStruct = szTempString.Split(',');
+                    string[] stringStruct = szTempString.TrimEnd('\r', '\n').Split(',');
                     if (stringStruct.Length != 11)
                     {
                         return null;
