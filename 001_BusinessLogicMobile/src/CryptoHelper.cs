@@ -107,6 +107,7 @@ public class CryptoHelper
     public static string Encrypt(string clearText, string key)
     {
         CryptoHelper helper = new CryptoHelper();
+        helper.symm.Key = Encoding.UTF8.GetBytes(key);
         return helper.Encrypt(clearText);
     }
 
@@ -119,6 +120,7 @@ public class CryptoHelper
     public static string Decrypt(string encryptedText, string key)
     {
         CryptoHelper helper = new CryptoHelper();
+        helper.symm.Key = Encoding.UTF8.GetBytes(key);
         return helper.Decrypt(encryptedText);
     }
 

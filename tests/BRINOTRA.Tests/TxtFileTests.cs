@@ -61,6 +61,17 @@ namespace BRINOTRA.Tests
         }
 
         [Fact]
+        public void InsertingStartsAnEmptyFileAndCutsTheKeyByBytes()
+        {
+            string fn = WorkDir.Fresh("insert-wide.txt");
+            File.WriteAllText(fn, "");
+
+            Assert.True(TxtFile.InsertFileRecoder(fn, 12, "中文K001xx", 4, 4));
+            Assert.False(TxtFile.InsertFileRecoder(fn, 12, "中文K001xx", 4, 4));
+            Assert.Equal(12, new FileInfo(fn).Length);
+        }
+
+        [Fact]
         public void AFileCanBeWrittenAfterItsMD5IsTaken()
         {
             string fn = WorkDir.Fresh("md5.txt");
@@ -130,6 +141,15 @@ namespace BRINOTRA.Tests
             Assert.Equal(first, helper.Encrypt("中文ABC123测试"));
             Assert.Equal("中文ABC123测试", helper.Decrypt(first));
             Assert.Equal("中文ABC123测试", helper.Decrypt(first));
+        }
+
+        [Fact]
+        public void TheStaticHelpersUseTheGivenKey()
+        {
+            string encrypted = CryptoHelper.Encrypt("中文ABC123测试", "0123456789ABCDEF");
+
+            Assert.NotEqual(new CryptoHelper().Encrypt("中文ABC123测试"), encrypted);
+            Assert.Equal("中文ABC123测试", CryptoHelper.Decrypt(encrypted, "0123456789ABCDEF"));
         }
     }
 }

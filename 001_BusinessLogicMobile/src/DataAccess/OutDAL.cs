@@ -264,7 +264,7 @@ namespace BusinessLogic.Mobile.DataAccess
                 outEntity = new OutEntity();                
                 byte[] outRecord = System.Text.Encoding.Default.GetBytes(strRecord);
                 bDsorCode = new byte[OutEntity.dsorCodeLen];
-                bDealCode = new byte[OutEntity.custCodeLen];
+                bDealCode = new byte[OutEntity.dealCodeLen];
                 bCustCode = new byte[OutEntity.custCodeLen];
                 bCustName = new byte[OutEntity.custNameLen];
                 bTotal = new byte[OutEntity.totalLen];
@@ -320,7 +320,7 @@ namespace BusinessLogic.Mobile.DataAccess
                     byte[] outRecord = System.Text.Encoding.Default.GetBytes(strRecord);
 
                     byte[] bDsorCode = new byte[OutEntity.dsorCodeLen];
-                    byte[] bDealCode = new byte[OutEntity.custCodeLen];
+                    byte[] bDealCode = new byte[OutEntity.dealCodeLen];
                     byte[] bCustCode = new byte[OutEntity.custCodeLen];
                     byte[] bCustName = new byte[OutEntity.custNameLen];
                     byte[] bTotal = new byte[OutEntity.totalLen];

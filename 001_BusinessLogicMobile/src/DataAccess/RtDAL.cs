@@ -48,7 +48,7 @@ namespace BusinessLogic.Mobile.DataAccess
                     // characters in Encoding.Default take more than one byte each.
                     byte[] byteLine = Encoding.Default.GetBytes(line);
                     byte[] _dsorCode = new byte[RtEntity.dsorCodeLen];
-                    byte[] _dealCode = new byte[RtEntity.custCodeLen];
+                    byte[] _dealCode = new byte[RtEntity.dealCodeLen];
                     byte[] _custCode = new byte[RtEntity.custCodeLen];
                     byte[] _custName = new byte[RtEntity.custNameLen];
                     byte[] _total = new byte[RtEntity.totalLen];

@@ -361,8 +361,8 @@ namespace BusinessLogic.Mobile.Pub_Res
                 fs.Close();
                 r.Close();
                 // After a miss, the last midpoint decides the position: one after it if its key
-                // was smaller, otherwise at it.
-                if (strPointLine.CompareTo(szFindString) < 0)
+                // was smaller, otherwise at it. A file with no records gives 0.
+                if (maxRecoder >= 0 && strPointLine.CompareTo(szFindString) < 0)
                     return recoder + 1;
                 else
                     return recoder;
@@ -380,9 +380,8 @@ namespace BusinessLogic.Mobile.Pub_Res
         /// <returns></returns>
         public static bool InsertFileRecoder(string szFileName, int nLineLen, string szWriteStr, int nStartOffset, int nFindLen)
         {
-            // The key is taken by char index, while the file is searched by byte offset; the two
-            // agree only for single-byte text.
-            string szFindString = szWriteStr.Substring(nStartOffset, nFindLen);
+            // The key is cut by bytes, as the file is searched by byte offset.
+            string szFindString = Substring(szWriteStr, nStartOffset, nFindLen);
             long recoder = FindSortRecoder(szFileName, nLineLen, szFindString, nStartOffset, nFindLen);
             // The search is done before the file-exists check; a missing file gives -1 and is
             // simply created.
