@@ -63,8 +63,11 @@ namespace BRINOTRA.Tests
             string file = WorkDir.Fresh("P" + DateTime.Now.ToString("yyMMdd") + ".txt");
             using (FrmPack form = Ui.Show(new FrmPack()))
             {
-                Ui.Type(form, "tbpqty", "2");
+                Ui.Type(form, "tbpqty", "");
                 Ui.Type(form, "tbDcode", "BOX1");
+                Ui.Type(form, "tbCode", "IT1");
+                Assert.Contains("请输入包装数量!", Assert.Single(Ui.Answering(form, Keys.Enter)));
+                Ui.Type(form, "tbpqty", "2");
                 foreach (string code in new[] { "IT1", "IT1" })
                 {
                     Ui.Type(form, "tbCode", code);
@@ -92,13 +95,15 @@ namespace BRINOTRA.Tests
             string pallet = WorkDir.Fresh("KPAL1.txt");
             using (FrmPk3 form = Ui.Show(new FrmPk3()))
             {
-                Ui.Type(form, "tbxqty", "2");
+                Ui.Type(form, "tbxqty", "");
                 Ui.Type(form, "tbpqty", "1");
                 foreach (string code in new[] { "I1", "I2" })
                 {
                     Ui.Type(form, "tbCode", code);
                     Ui.Call(form, "xInsert");
+                    Ui.Type(form, "tbxqty", "2");
                 }
+                Assert.Equal("2", Ui.Text(form, "labqty"));
                 Ui.Type(form, "tbDcode", "CASE1");
                 Ui.Call(form, "zInsert");
                 Assert.Equal("1", Ui.Text(form, "labdqty"));

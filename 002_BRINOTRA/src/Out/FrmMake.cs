@@ -294,6 +294,7 @@ namespace BRINOTRA.Out
             Form fm;
             fm = new BRINOTRA.sys.xtPordlist();
             fm.ShowDialog();
+            fm.Dispose();
             // The product number is taken from a shared field that the picker form sets. Assigning
             // it here fires the product lookup.
             this.txtproduct.Text = userEntity.XTsp_no;
@@ -305,6 +306,7 @@ namespace BRINOTRA.Out
             {
                 components.Dispose();
             }
+            scanner.OnDecodeEvent -= scan_OnDecodeEvent;
             base.Dispose(disposing);
         }
 

@@ -45,6 +45,7 @@ namespace BRINOTRA.Out
             {
                 components.Dispose();
             }
+            scanner.OnDecodeEvent -= scan_OnDecodeEvent;
             base.Dispose(disposing);
         }
 

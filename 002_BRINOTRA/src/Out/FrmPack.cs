@@ -109,7 +109,7 @@ namespace BRINOTRA.Out
                 MessageBox.Show("请输入单号!", "系统提示");
                 this.txtship_no.Focus();
             }
-            else if (int.Parse(tbpqty.Text) == 0)
+            else if (!int.TryParse(tbpqty.Text, out int pqty) || pqty == 0)
             {
                 Win32.sndPlaySound(Resources.error, 5);
                 MessageBox.Show("请输入包装数量!", "系统提示");

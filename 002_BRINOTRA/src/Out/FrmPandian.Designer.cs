@@ -62,7 +62,7 @@ namespace BRINOTRA.Out
                 else if (tblot_no.Focused == true)
                 {
                     tblot_no.Text = barcode;
-                    tblot_no.Focus();
+                    txtproduct.Focus();
                 }
                 else if (txtproduct.Focused == true)
                 {
@@ -209,6 +209,7 @@ namespace BRINOTRA.Out
         {
             Form p = new BRINOTRA.sys.xtPordlist();
             p.ShowDialog();
+            p.Dispose();
 
             txtproduct.Text = userEntity.XTsp_no;
 
@@ -225,6 +226,7 @@ namespace BRINOTRA.Out
             {
                 components.Dispose();
             }
+            scanner.OnDecodeEvent -= scan_OnDecodeEvent;
             base.Dispose(disposing);
         }
 

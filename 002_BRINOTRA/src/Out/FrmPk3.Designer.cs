@@ -10,6 +10,7 @@ namespace BRINOTRA.Out
             {
                 components.Dispose();
             }
+            scanner.OnDecodeEvent -= scan_OnDecodeEvent;
             base.Dispose(disposing);
         }
 

@@ -34,7 +34,7 @@ namespace BRINOTRA.Out
 
             // Resumes the case count from today's file. Both quantities must be above zero, which
             // keeps the division below from dividing by zero.
-            if (Convert.ToInt32(tbxqty.Text) > 0 && Convert.ToInt32(tbpqty.Text) > 0 && File.Exists(tmpfilePath))
+            if (Qty(tbxqty) > 0 && Qty(tbpqty) > 0 && File.Exists(tmpfilePath))
             {
                 // Each saved line is counted as a fixed 63-unit record. This matches two 30-wide
                 // fields joined by a comma, plus a line break.
@@ -42,7 +42,7 @@ namespace BRINOTRA.Out
                 var n = TxtFile.GetFileRecoderCount(tmpfilePath, len);
                 // Integer division drops any partial case. With 6 items per case and 20 records on
                 // file, the case count resumes at 3.
-                labdqty.Text = (Convert.ToInt32(n / Convert.ToInt32(tbxqty.Text))).ToString();
+                labdqty.Text = (Convert.ToInt32(n / Qty(tbxqty))).ToString();
             }
 
             tbCode.Focus();
@@ -62,6 +62,15 @@ namespace BRINOTRA.Out
         /// </summary>
         string tmpfilePath = TxtFile.GetDirectFileName(DateTime.Now.ToString("yyMMdd") + ".txt");
         string inifilePath = TxtFile.GetDirectFileName("run.ini");
+
+        /// <summary>
+        /// The number in a quantity box; an empty box or text that is not a number counts as 0.
+        /// </summary>
+        private static int Qty(TextBox box)
+        {
+            int qty;
+            return int.TryParse(box.Text, out qty) ? qty : 0;
+        }
 
         private void FrmOutManage_KeyUp(object sender, KeyEventArgs e)
         {
@@ -129,8 +138,7 @@ namespace BRINOTRA.Out
         private void xInsert()
         {
             // An item is refused until a cases-per-pallet count above zero has been entered.
-            // Convert.ToInt32 throws on non-numeric text.
-            if (Convert.ToInt32(tbpqty.Text) <= 0)
+            if (Qty(tbpqty) <= 0)
             {
                 Win32.sndPlaySound(Resources.error, 5u);
                 MessageBox.Show("请输入包装数!", "系统提示");
@@ -140,7 +148,7 @@ namespace BRINOTRA.Out
             {
                 Win32.sndPlaySound(Resources.error, 5u);
                 MessageBox.Show("请输入小码!", "系统提示");
-                tbDcode.Focus();
+                tbCode.Focus();
             }
             else
             {
@@ -163,7 +171,7 @@ namespace BRINOTRA.Out
                 lbNotice.Text = barcode + ",已经记录!";
             // The prompt for a case code appears only when items-per-case is above zero. With zero
             // it never appears.
-            if (Convert.ToInt32(labqty.Text) >= Convert.ToInt32(tbxqty.Text) && Convert.ToInt32(tbxqty.Text) > 0)
+            if (Convert.ToInt32(labqty.Text) >= Qty(tbxqty) && Qty(tbxqty) > 0)
             {
                 lbNotice.Text += "小标扫完，请扫大箱码!";
                 tbDcode.Text = "";
@@ -177,7 +185,7 @@ namespace BRINOTRA.Out
         {
             // An incomplete case only changes the notice and clears the field. Execution
             // continues, and an empty code then stops at the empty check.
-            if (Convert.ToInt32(labqty.Text) < Convert.ToInt32(tbxqty.Text))
+            if (Convert.ToInt32(labqty.Text) < Qty(tbxqty))
             {
                 lbNotice.Text = "请先扫小标！";
                 tbDcode.Text = "";
@@ -213,7 +221,7 @@ namespace BRINOTRA.Out
                 labdqty.Text = Convert.ToString(Convert.ToInt32(labdqty.Text) + 1);
                 // Once the cases-per-pallet count is reached, focus moves to the pallet field.
                 // Otherwise the next case starts.
-                if (Convert.ToInt32(labdqty.Text) >= Convert.ToInt32(tbpqty.Text) && Convert.ToInt32(tbpqty.Text) > 0)
+                if (Convert.ToInt32(labdqty.Text) >= Qty(tbpqty) && Qty(tbpqty) > 0)
                 {
                     lbNotice.Text += "箱码已经扫完，请扫垛码!";
                     tbMcode.Focus();
@@ -233,7 +241,7 @@ namespace BRINOTRA.Out
         {
             // As with cases, a short pallet only changes the notice and clears the field. The
             // empty check then stops it.
-            if (Convert.ToInt32(labdqty.Text) < Convert.ToInt32(tbpqty.Text))
+            if (Convert.ToInt32(labdqty.Text) < Qty(tbpqty))
             {
                 lbNotice.Text = "请先扫大箱！";
                 tbMcode.Text = "";

@@ -38,6 +38,7 @@ namespace BRINOTRA.Out
             {
                 this.components.Dispose();
             }
+            scanner.OnDecodeEvent -= scan_OnDecodeEvent;
             base.Dispose(disposing);
         }
 
@@ -456,6 +457,7 @@ namespace BRINOTRA.Out
         {
             Form xtCel = new sys.xtCustlist(); //客户选择
             xtCel.ShowDialog();
+            xtCel.Dispose();
             // The customer chosen in the list dialog is passed back through
             // Entity.userEntity.XTscu_no. Setting the text triggers the name lookup.
             txtCustName.Text = Entity.userEntity.XTscu_no;

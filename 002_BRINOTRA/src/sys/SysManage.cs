@@ -73,6 +73,7 @@ namespace BRINOTRA.sys
             {
                 resultForm.Owner = this;
                 resultForm.ShowDialog();
+                resultForm.Dispose();
 
             }
         }
