@@ -47,13 +47,13 @@ namespace BRINOTRA.Out
             // scan_OnDecodeEvent.
             scanner.OnDecodeEvent += new DecodeEventHandler(scan_OnDecodeEvent);
         }
-        private void FrmOutManage_Load(object sender, System.EventArgs e)
+        private void FrmMake_Load(object sender, System.EventArgs e)
         {
             this.txtship_no.Focus();
             this.tbship_date.Text = System.DateTime.Now.ToString();
             Cursor.Current = Cursors.Default;
         }
-        private void FrmOutManage_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
+        private void FrmMake_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             switch (e.KeyData)
             {
@@ -577,8 +577,8 @@ namespace BRINOTRA.Out
             this.KeyPreview = true;
             this.Name = "FrmMake";
             this.Text = "产品定义";
-            this.Load += new System.EventHandler(this.FrmOutManage_Load);
-            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.FrmOutManage_KeyUp);
+            this.Load += new System.EventHandler(this.FrmMake_Load);
+            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.FrmMake_KeyUp);
             this.ResumeLayout(false);
 
         }

@@ -240,9 +240,9 @@ namespace BRINOTRA.Out
             this.KeyPreview = true;
             this.Name = "FrmPack";
             this.Text = "包装管理";
-            this.Load += new System.EventHandler(this.FrmOutManage_Load);
+            this.Load += new System.EventHandler(this.FrmPack_Load);
             this.Closing += new System.ComponentModel.CancelEventHandler(this.FrmPack_Closing);
-            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.FrmOutManage_KeyUp);
+            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.FrmPack_KeyUp);
             this.ResumeLayout(false);
         }
         #endregion

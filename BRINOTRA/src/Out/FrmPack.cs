@@ -21,7 +21,7 @@ namespace BRINOTRA.Out
             scanner.OnDecodeEvent += new DecodeEventHandler(scan_OnDecodeEvent);
         }
 
-        private void FrmOutManage_Load(object sender, EventArgs e)
+        private void FrmPack_Load(object sender, EventArgs e)
         {
             tbDcode.Focus();
             //生成单号
@@ -40,7 +40,7 @@ namespace BRINOTRA.Out
         /// <summary>
         /// 按键监听(可用于退出、保存数据)
         /// </summary>
-        private void FrmOutManage_KeyUp(object sender, KeyEventArgs e)
+        private void FrmPack_KeyUp(object sender, KeyEventArgs e)
         {
             switch (e.KeyData)
             {

@@ -21,7 +21,7 @@ namespace BRINOTRA.Out
             scanner.OnDecodeEvent += scan_OnDecodeEvent;
         }
 
-        private void FrmOutManage_Load(object sender, EventArgs e)
+        private void FrmPandian_Load(object sender, EventArgs e)
         {
             this.txtship_no.Focus();
             this.tbship_date.Text = DateTime.Now.ToString();
@@ -30,7 +30,7 @@ namespace BRINOTRA.Out
             Cursor.Current = System.Windows.Forms.Cursors.Default;
         }
 
-        private void FrmOutManage_KeyUp(object sender, KeyEventArgs e)
+        private void FrmPandian_KeyUp(object sender, KeyEventArgs e)
         {
             switch (e.KeyData)
             {
@@ -449,8 +449,8 @@ namespace BRINOTRA.Out
             this.KeyPreview = true;
             this.Name = "FrmPandian";
             this.Text = "仓库盘点";
-            this.Load += new System.EventHandler(this.FrmOutManage_Load);
-            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.FrmOutManage_KeyUp);
+            this.Load += new System.EventHandler(this.FrmPandian_Load);
+            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.FrmPandian_KeyUp);
             this.ResumeLayout(false);
 
         }

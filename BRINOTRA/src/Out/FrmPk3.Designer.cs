@@ -232,9 +232,9 @@ namespace BRINOTRA.Out
             this.KeyPreview = true;
             this.Name = "FrmPk3";
             this.Text = "三级包装";
-            this.Load += new System.EventHandler(this.FrmOutManage_Load);
+            this.Load += new System.EventHandler(this.FrmPk3_Load);
             this.Closing += new System.ComponentModel.CancelEventHandler(this.FrmPk3_Closing);
-            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.FrmOutManage_KeyUp);
+            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.FrmPk3_KeyUp);
             this.ResumeLayout(false);
         }
 

@@ -22,7 +22,7 @@ namespace BRINOTRA.Out
             scanner.OnDecodeEvent += scan_OnDecodeEvent;
         }
 
-        private void FrmOutManage_Load(object sender, EventArgs e)
+        private void FrmPk3_Load(object sender, EventArgs e)
         {
             tbxqty.Text = ZT_INI.GetINI("SET", "xqty", "", inifilePath);
             tbpqty.Text = ZT_INI.GetINI("SET", "pqty", "", inifilePath);
@@ -72,7 +72,7 @@ namespace BRINOTRA.Out
             return int.TryParse(box.Text, out qty) ? qty : 0;
         }
 
-        private void FrmOutManage_KeyUp(object sender, KeyEventArgs e)
+        private void FrmPk3_KeyUp(object sender, KeyEventArgs e)
         {
             switch (e.KeyData)
             {
