@@ -211,9 +211,8 @@ namespace BRINOTRA.Out
                     }
                   
                     // This is the fixed-width record layout. The widths are 30+10+13+20+20+20+20 =
-                    // 133, plus 6 commas = 139, and the rest of the 141 is presumably the line
-                    // ending. Changing any width breaks the key search and the line count of
-                    // existing files.
+                    // 133, plus 6 commas = 139, plus the two-byte line ending = 141. Changing any
+                    // width breaks the key search and the line count of existing files.
                     temp =
                           TxtFile.PadRightTrim(strc, 30)
                           + ","+TxtFile.PadRightTrim(tbloca.Text, 10)+ ","

@@ -42,7 +42,7 @@ namespace BRINOTRA.Out
                 var n = TxtFile.GetFileRecoderCount(tmpfilePath, len);
                 // Integer division drops any partial case. With 6 items per case and 20 records on
                 // file, the case count resumes at 3.
-                labdqty.Text = (Convert.ToInt32(n / Qty(tbxqty))).ToString();
+                labdqty.Text = (n / Qty(tbxqty)).ToString();
             }
 
             tbCode.Focus();
@@ -109,7 +109,7 @@ namespace BRINOTRA.Out
         /// <param name="e"></param>
         private void scan_OnDecodeEvent(object sender, ScannerEventArgs e)
         {
-            Win32.sndPlaySound(Resources.Scan, 5u);
+            Win32.sndPlaySound(Resources.Scan, 5);
             // The decoded data is passed as the Action argument, so each queued call keeps its own
             // barcode.
             this.BeginInvoke(new Action<string>(barcode =>
@@ -140,13 +140,13 @@ namespace BRINOTRA.Out
             // An item is refused until a cases-per-pallet count above zero has been entered.
             if (Qty(tbpqty) <= 0)
             {
-                Win32.sndPlaySound(Resources.error, 5u);
+                Win32.sndPlaySound(Resources.error, 5);
                 MessageBox.Show("请输入包装数!", "系统提示");
                 tbpqty.Focus();
             }
             else if (tbCode.Text.Length == 0)
             {
-                Win32.sndPlaySound(Resources.error, 5u);
+                Win32.sndPlaySound(Resources.error, 5);
                 MessageBox.Show("请输入小码!", "系统提示");
                 tbCode.Focus();
             }
@@ -159,7 +159,7 @@ namespace BRINOTRA.Out
                 {
                     if (b == barcode)
                     {
-                        Win32.sndPlaySound(Resources.error, 5u);
+                        Win32.sndPlaySound(Resources.error, 5);
                         MessageBox.Show("条码重复!", "系统提示");
                         tbCode.Focus();
                         return;
@@ -195,7 +195,7 @@ namespace BRINOTRA.Out
             {
                 if (b == barcode)
                 {
-                    Win32.sndPlaySound(Resources.error, 5u);
+                    Win32.sndPlaySound(Resources.error, 5);
                     MessageBox.Show("条码重复!", "系统提示");
                     tbCode.Focus();
                     return;
@@ -208,7 +208,7 @@ namespace BRINOTRA.Out
                 foreach (string b in al)
                 {
                     var mm = TxtFile.PadRightTrim(b, 30) + "," + TxtFile.PadRightTrim(barcode,30);
-                    var rslt = TxtFile.WriteFileLineData(tmpfilePath, mm);
+                    TxtFile.WriteFileLineData(tmpfilePath, mm);
                 }
 
                 lbNotice.Text += "本箱扫完，开始一下箱扫描!";
@@ -248,7 +248,7 @@ namespace BRINOTRA.Out
             }
             if (tbMcode.Text.Length == 0)
             {
-                Win32.sndPlaySound(Resources.error, 5u);
+                Win32.sndPlaySound(Resources.error, 5);
                 MessageBox.Show("请输入垛码!", "系统提示");
                 tbMcode.Focus();
             }
@@ -259,7 +259,7 @@ namespace BRINOTRA.Out
                 {
                     if (b == barcode)
                     {
-                        Win32.sndPlaySound(Resources.error, 5u);
+                        Win32.sndPlaySound(Resources.error, 5);
                         MessageBox.Show("条码重复!", "系统提示");
                         tbCode.Focus();
                         return;

@@ -20,8 +20,7 @@ namespace BRINOTRA.sys
         {
             // Only Escape closes the form. KeyPreview lets it do so whichever control has focus,
             // even though the link is labelled "C".
-            System.Windows.Forms.Keys k = e.KeyData;
-            switch (k)
+            switch (e.KeyData)
             {
                 case System.Windows.Forms.Keys.Escape:
                     Close();

@@ -14,9 +14,8 @@ namespace BRINOTRA.sys
         /// </summary>
         private void FrmSysHelp_KeyUp(object sender, KeyEventArgs e)
         {
-            Keys key = e.KeyData;
             // Only Escape closes the form, and all other keys are ignored.
-            if (key == Keys.Escape)
+            if (e.KeyData == Keys.Escape)
             {
                 Close();
             }

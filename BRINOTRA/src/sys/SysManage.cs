@@ -48,8 +48,7 @@ namespace BRINOTRA.sys
                     // Each menu item's Tag is set in InitializeComponent, and the cases below must
                     // match those strings. An unknown tag leaves resultForm null, so nothing
                     // opens.
-                    string tagValue = currentItem.Tag.ToString();
-                    switch (tagValue)
+                    switch (currentItem.Tag.ToString())
                     {
                         case "pwd":
                             resultForm = new FrmChangePass();

@@ -492,7 +492,7 @@ namespace BusinessLogic.Mobile.Pub_Res
             int ilmd, ihigh;
             foreach (byte b in hash_byte)
             {
-                ilmd = Convert.ToInt32(b);
+                ilmd = b;
                 ihigh = ilmd >> 4;
                 md5 = md5 + Convert.ToString(ihigh, 16);
                 // Keeps the low nibble; each byte becomes two lowercase hex digits, giving 32
@@ -529,7 +529,7 @@ namespace BusinessLogic.Mobile.Pub_Res
         public static bool IsChina(char chr)
         {
             //一个汉字为两个字节的长度
-            if (Convert.ToInt32(chr) < Convert.ToInt32(Convert.ToChar(128)))
+            if (chr < 128)
             {
                 return false;
             }
@@ -622,21 +622,14 @@ namespace BusinessLogic.Mobile.Pub_Res
         /// <returns></returns>
         public static string GetSystemDateTime()
         {
-            DateTime theTime;
-            theTime = new DateTime();
-            theTime = DateTime.Now;
-
             // An empty format gives the invariant general pattern.
-            String format = "";
-            return theTime.ToString(format, DateTimeFormatInfo.InvariantInfo);
+            return DateTime.Now.ToString("", DateTimeFormatInfo.InvariantInfo);
         }
 
         public static string DateBetween(DateTime t1, DateTime t2)
         {
             // Whole days from t1 to t2; negative if t2 is earlier.
-            TimeSpan ts = t2 - t1;
-            int i = ts.Days;
-            return i.ToString();
+            return (t2 - t1).Days.ToString();
 
         }
 
